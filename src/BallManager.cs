@@ -16,6 +16,9 @@ public class BallManager : MonoBehaviour
     [HideInInspector]
     public bool isIn;
 
+    // Both balls get the collision; only the first merges.
+    bool merged;
+
     Rigidbody2D rb;
 
     void Awake()
@@ -57,8 +60,9 @@ public class BallManager : MonoBehaviour
                 // A colour-1 ball that hits any other ball replaces both with one purple ball at
                 // its own position.
                 BallManager ball = collision.transform.GetComponent<BallManager>();
-                if (ball)
+                if (ball && !ball.merged)
                 {
+                    merged = true;
                     Destroy(collision.gameObject);
                     
                     ShowLoveHeart();

@@ -48,8 +48,8 @@ public class MoveCircle : MonoBehaviour
     void MoveGoBack()
     {
         // Comparing squared distances avoids a square root. Direction flips once the distance from
-        // pivot reaches maxDis.
-        if ((transform.position - pivot.position).sqrMagnitude >= maxDis * maxDis)
+        // pivot reaches maxDis while it moves away.
+        if ((transform.position - pivot.position).sqrMagnitude >= maxDis * maxDis && Vector2.Dot(moveSpeed, transform.position - pivot.position) > 0)
         {
             moveSpeed = -moveSpeed;
         }

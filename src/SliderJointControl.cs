@@ -38,8 +38,8 @@ public class SliderJointControl : MonoBehaviour
     void CheckIfChangeDir()
     {
         // The limits are symmetric (±maxLimit), so comparing the absolute translation with max
-        // covers both ends.
-        if (Mathf.Abs( sliderJoint.jointTranslation )>= sliderJoint.limits.max)
+        // covers both ends. It flips only while driving outward.
+        if (Mathf.Abs( sliderJoint.jointTranslation )>= sliderJoint.limits.max && sliderJoint.jointTranslation * sliderJoint.motor.motorSpeed > 0)
         {
             // The motor is a struct copy, so it is reassigned after the speed is flipped.
             JointMotor2D motor = sliderJoint.motor;

@@ -15,7 +15,6 @@ namespace FyberPlugin
 
         public static Ad Request(string kind) => new Ad { kind = kind };
 
-        // Returns whether the ad was watched to its end, which it always is here.
         public bool Show()
         {
             Console.WriteLine(kind + " shown");

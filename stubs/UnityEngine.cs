@@ -1,5 +1,4 @@
 // Plain stand-in of the Unity engine: only the members that src/ and the console host call.
-// Engine, not Unity's, is the frame loop that the host drives.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -101,6 +100,7 @@ namespace UnityEngine
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y);
         public static Vector2 operator -(Vector2 v) => new Vector2(-v.x, -v.y);
+        public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
         public override string ToString() => $"({x:F1}, {y:F1})";
     }
 
@@ -163,7 +163,7 @@ namespace UnityEngine
     {
         public JointTranslationLimits2D limits { get; set; }
         public JointMotor2D motor { get; set; }
-        public float jointTranslation { get; internal set; }
+        public float jointTranslation { get; set; }
     }
 
     public class PolygonCollider2D : Component { public Vector2[] points = new Vector2[0]; }

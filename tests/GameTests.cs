@@ -6,7 +6,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Each test plays a registered scene through the start's host and its commands.
 public class GameTests
 {
     StringWriter output;
@@ -36,6 +35,9 @@ public class GameTests
         Assert.Equal("(1.2, 1.6)", rb.velocity.ToString());
         Run("run 30");
         Assert.Equal("(-1.2, -1.6)", rb.velocity.ToString());
+        rb.transform.position = new Vector3(6, 4);
+        Run("run 1");
+        Assert.Equal("(-1.2, -1.6)", rb.velocity.ToString());
     }
 
     [Fact]
@@ -45,6 +47,9 @@ public class GameTests
         var joint = Find<SliderJoint2D>("Slider");
         Assert.Equal((-3f, 3f, 10f), (joint.limits.min, joint.limits.max, joint.motor.motorSpeed));
         Run("run 20");
+        Assert.Equal(-10f, joint.motor.motorSpeed);
+        joint.jointTranslation = 3;
+        Run("run 1");
         Assert.Equal(-10f, joint.motor.motorSpeed);
     }
 
@@ -121,7 +126,9 @@ public class GameTests
     [Fact]
     public void World2BallsMergeAndFadeInTheBucket()
     {
-        Play(23, "contact Ball1 Ball2", "run 1");
+        Play(23);
+        Find<BallManager>("Ball2").colorIndex = 1;
+        Run("contact Ball1 Ball2", "run 1");
         var purple = Engine.objects.Single(o => o.name == "PurpleBall");
         Assert.Equal((-1f, false), (purple.transform.position.x, purple.GetComponent<Rigidbody2D>().isKinematic));
         Assert.Equal((false, false, true), (GameObject.Find("Ball1"), GameObject.Find("Ball2"), GameObject.Find("LoveHeart")));
