@@ -145,7 +145,9 @@ public static class Host
             Run(line);
             Console.WriteLine(SceneManager.GetActiveScene().name);
             foreach (var o in Engine.objects)
+            {
                 Console.WriteLine($"  {o.name} {o.transform.position} active {o.activeSelf}");
+            }
         }
     }
 }

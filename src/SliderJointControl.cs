@@ -38,7 +38,7 @@ public class SliderJointControl : MonoBehaviour
     void CheckIfChangeDir()
     {
         // The limits are symmetric (±maxLimit), so comparing the absolute translation with max
-        // covers both ends. It flips only while driving outward.
+        // covers both ends. The speed flips only while the motor drives outward.
         if (Mathf.Abs( sliderJoint.jointTranslation )>= sliderJoint.limits.max && sliderJoint.jointTranslation * sliderJoint.motor.motorSpeed > 0)
         {
             // The motor is a struct copy, so it is reassigned after the speed is flipped.
