@@ -67,7 +67,7 @@ public class BallManager : MonoBehaviour
                     
                     ShowLoveHeart();
 
-                    BallManager inst=   (BallManager)Instantiate(purpleBall , transform.position , Quaternion.identity);
+                    BallManager inst=   Instantiate(purpleBall , transform.position , Quaternion.identity);
 
                     // The spawned purple ball is made non-kinematic so it falls under physics.
                     inst.SetGravityTrue();
