@@ -21,7 +21,6 @@ public class RigidbodyControl : MonoBehaviour {
         if (Input.GetMouseButton(0))
         {
             mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            mousePos = new Vector2(mousePos.x, mousePos.y);
             // Applied at the next physics step, so it moves through the physics system instead of
             // jumping the transform.
             rb.MovePosition(mousePos);
